@@ -1,14 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum ISerializerNodeType
-{
-	ROOT,
-	OBJECT,
-	VALUE,
-	UNKNOWN
-}
-
 public class ISerializerNode
 {
 	public ISerializerNode ParentNode;
