@@ -1,5 +1,7 @@
 // Stand-in for Unity's immediate mode GUI: each call adds a line of text to the frame's screen, and buttons and
 // fields answer what the host pressed or typed this frame.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class GUILayoutOption
@@ -11,7 +13,7 @@ namespace UnityEngine
 		public delegate void WindowFunction(int id);
 
 		// The frame's screen, read and cleared by the host.
-		public static System.Collections.Generic.List<string> screen = new System.Collections.Generic.List<string>();
+		public static List<string> screen = new List<string>();
 	}
 
 	public static class GUILayout
