@@ -103,9 +103,8 @@ public class MultiplayerScript : MonoBehaviour {
 			GUILayout.Space(5);
 			
 			GUILayout.Label("Enter Server port number");
-			// int.Parse throws on an empty or non-numeric field, so clearing the port box throws
-			// here every GUI pass until a number is typed.
-			connectionPort = int.Parse(GUILayout.TextField(connectionPort.ToString()));
+			// An empty or non-numeric field keeps the last port.
+			if(int.TryParse(GUILayout.TextField(connectionPort.ToString()), out int typedPort)) connectionPort = typedPort;
 			
 			GUILayout.Space(10);
 			if(GUILayout.Button("Start Server", GUILayout.Height(30))) {
@@ -131,8 +130,8 @@ public class MultiplayerScript : MonoBehaviour {
 			GUILayout.Space(5);
 			
 			GUILayout.Label("Enter Port number");
-			// Same parse as the server port field: an empty or non-numeric entry throws.
-			connectionPort = int.Parse(GUILayout.TextField(connectionPort.ToString()));	
+			// Same parse as the server port field: an empty or non-numeric entry keeps the last port.
+			if(int.TryParse(GUILayout.TextField(connectionPort.ToString()), out int typedPort)) connectionPort = typedPort;
 			GUILayout.Space (5);
 			
 			if(GUILayout.Button("Connect", GUILayout.Height(25))) {

@@ -16,7 +16,8 @@ public static class TypeInfo
 			typeof(sbyte), typeof(ushort), typeof(uint), typeof(ulong), typeof(Guid), 
 			typeof(DateTime), typeof(DateTimeOffset), typeof(TimeSpan)
 		};
-		// Exact type match only, so a concrete enum type does not match typeof(System.Enum) here.
+		// Exact type match only, so a concrete enum type is checked apart from typeof(System.Enum).
+		if(t.IsEnum) return true;
 		int index = Array.IndexOf(comptypes, t);
 		if (index != -1) return true;
 		

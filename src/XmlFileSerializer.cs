@@ -11,11 +11,12 @@ public class XmlFileSerializer
 		xml_settings.NewLineChars = "\n";
 		// Entitize escapes newlines inside values so they survive reading back.
 		xml_settings.NewLineHandling = NewLineHandling.Entitize;
-		XmlWriter xml = XmlWriter.Create(file, xml_settings);
+		// The root's objects and values are each a top-level element, so the file is a fragment.
+		xml_settings.ConformanceLevel = ConformanceLevel.Fragment;
+		using XmlWriter xml = XmlWriter.Create(file, xml_settings);
 		
 		ISerializerNode root = writer.GetRootNode();
 		
-		xml.WriteStartDocument();
 		// Root child objects are written before root values, so output order is objects then
 		// values.
 		foreach(var pair in root.Children)
@@ -26,18 +27,18 @@ public class XmlFileSerializer
 			xml.WriteString(pair.Value.ToString());
 			xml.WriteEndElement();
 		}
-		xml.WriteEndDocument();
 		
 		xml.Close();
 	}
 	
 	public void Read(ISerializer reader, string file)
 	{
-		FileStream fs = new FileStream(file, FileMode.Open);
+		using FileStream fs = new FileStream(file, FileMode.Open);
 		if(fs == null) return;
 		
 		XmlReaderSettings xml_settings = new XmlReaderSettings();
-		XmlReader xml = XmlReader.Create(fs, xml_settings);
+		xml_settings.ConformanceLevel = ConformanceLevel.Fragment;
+		using XmlReader xml = XmlReader.Create(fs, xml_settings);
 		if(xml == null) return;
 		
 		ReadObject(reader, xml);
@@ -62,13 +63,15 @@ public class XmlFileSerializer
 	
 	private void ReadObject(ISerializer reader, XmlReader xml)
 	{
+		string element = string.Empty;
 		while(xml.Read())
 		{
 			if(xml.NodeType == XmlNodeType.Element)
 			{
-				// Every element, including the root element, becomes a child object of the
+				// Every element, including each top-level element, becomes a child object of the
 				// reader's current node.
-				reader.StartObject(xml.Name);
+				element = xml.Name;
+				reader.StartObject(element);
 				bool is_empty = xml.IsEmptyElement;
 				int attr_count = xml.AttributeCount;
 				for(int i = 0; i < attr_count; ++i)
@@ -86,6 +89,14 @@ public class XmlFileSerializer
 			else if(xml.NodeType == XmlNodeType.EndElement)
 			{
 				reader.EndObject();
+			}
+			else if(xml.NodeType == XmlNodeType.Text)
+			{
+				// Only root values are written as text: the object their element started becomes
+				// a root value.
+				ISerializerNode root = reader.GetRootNode();
+				root.Children.Remove(element);
+				root.Values.Add(element, xml.Value);
 			}
 		}
 	}

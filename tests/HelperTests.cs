@@ -30,6 +30,9 @@ public class HelperTests
 		writer.AddValue("name", "Bob");
 		writer.EndObject();
 		writer.EndObject();
+		writer.StartObject("options");
+		writer.EndObject();
+		writer.AddValue("version", 2);
 		string file = Path.GetTempFileName();
 		new XmlFileSerializer().Write(writer, file);
 
@@ -39,6 +42,9 @@ public class HelperTests
 		Assert.Equal("3", save.Values["level"]);
 		Assert.Equal("Bob", save.Children["player"].Values["name"]);
 		Assert.Same(save, save.Children["player"].ParentNode);
+		Assert.True(reader.GetRootNode().Children.ContainsKey("options"));
+		Assert.Equal("2", reader.GetRootNode().Values["version"]);
+		Assert.False(reader.GetRootNode().Children.ContainsKey("version"));
 	}
 
 	[Fact]
@@ -60,6 +66,7 @@ public class HelperTests
 		Assert.True(TypeInfo.IsPrimitive(typeof(int)));
 		Assert.True(TypeInfo.IsPrimitive(typeof(string)));
 		Assert.True(TypeInfo.IsPrimitive(typeof(System.DateTime)));
+		Assert.True(TypeInfo.IsPrimitive(typeof(ISerializerNodeType)));
 		Assert.False(TypeInfo.IsPrimitive(typeof(List<int>)));
 	}
 

@@ -38,7 +38,7 @@ public class SceneTests
 	[Fact]
 	public void ServerSetUpShowsNameAndSpawnsPlayer()
 	{
-		Assert.Contains("FormatException", Run("button Setup Server", "type Enter Server port number ="));
+		Assert.DoesNotContain("Exception", Run("button Setup Server", "type Enter Server port number ="));
 		string shown = Run("type Enter Server name = Arena", "button Start Server");
 		Assert.Contains("Server Name: Arena", shown);
 		Assert.Contains("Number of Players connected: 0", shown);
@@ -59,6 +59,7 @@ public class SceneTests
 	[Fact]
 	public void EmptyNameConnectsAsPlayerAndChatKeepsTen()
 	{
+		Assert.DoesNotContain("Exception", Run("button Connect to Server", "type Enter Port number ="));
 		Connect("");
 		Assert.Equal(NetworkPeerType.Client, Network.peerType);
 		Assert.Equal("Player", PlayerPrefs.GetString("PlayerName"));
