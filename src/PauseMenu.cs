@@ -19,7 +19,7 @@ public class PauseMenu : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			// Escape toggles between pause and resume.
-			Method method = IsPaused ? (Method)UnPauseGame : (Method)PauseGame;
+			Method method = IsPaused ? UnPauseGame : PauseGame;
 			method();
 		}
 	}

@@ -18,8 +18,7 @@ public static class TypeInfo
 		};
 		// Exact type match only, so a concrete enum type is checked apart from typeof(System.Enum).
 		if(t.IsEnum) return true;
-		int index = Array.IndexOf(comptypes, t);
-		if (index != -1) return true;
+		if (Array.IndexOf(comptypes, t) != -1) return true;
 		
 		// If neither of those check out we're not a value type compatible:
 		return false;
